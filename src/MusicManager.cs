@@ -13,7 +13,7 @@ public class MusicManager : MonoBehaviour
 	{
 		if ( instance != null ) 
 		{
-			Destroy( this );
+			Destroy( gameObject );
 			return;
 		} 
 

@@ -11,7 +11,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if ( instance != null ) 
 		{
-			Destroy( this );
+			Destroy( gameObject );
 			return;
 		} 
 

@@ -74,6 +74,8 @@ public class JobTests : IDisposable
 		Assert.Contains( "CurrentCash\tint\t120", File.ReadAllText( save ) );
 		Type( "playSound" );
 		Assert.Equal( "clickSound", Source( "SoundManager" ).clip.name );
+		new GameObject( "GlobalGameObject" ).AddComponent<GlobalGameObject>();
+		Assert.Single( GameObject.all, go => go.name == "GlobalGameObject" );
 	}
 
 	[Fact]
@@ -84,6 +86,8 @@ public class JobTests : IDisposable
 		Type( "playSound" );
 		Assert.Equal( "horn", Source( "SoundManager" ).clip.name );
 		Assert.True( Source( "SoundManager" ).isPlaying );
+		new GameObject( "SoundManager" ).AddComponent<SoundManager>();
+		Assert.Single( GameObject.all, go => go.name == "SoundManager" );
 	}
 
 	[Fact]
@@ -280,5 +284,7 @@ public class JobTests : IDisposable
 		Assert.False( Source( "MusicManager" ).isPlaying );
 		Type( "MusicManager.resumeMusic" );
 		Assert.True( Source( "MusicManager" ).isPlaying );
+		new GameObject( "MusicManager" ).AddComponent<MusicManager>();
+		Assert.Single( GameObject.all, go => go.name == "MusicManager" );
 	}
 }
