@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using SimpleJSON;
 
 /// <summary>
-/// Missions are numbered 1 to 12. temp builds the "Mission{n}Objective", "Mission{n}Reward" and
+/// Missions are numbered 1 to 12. currentMission builds the "Mission{n}Objective", "Mission{n}Reward" and
 /// "Level{n}Time" keys and the lowercase "mission{n}Locked" flag.
 /// </summary>
 public class MissionSelectScriptManager : MonoBehaviour {
@@ -18,7 +18,7 @@ public class MissionSelectScriptManager : MonoBehaviour {
 
     public Text CurrentCash;
 
-    private int temp;
+    private int currentMission;
     public GameObject forwardArrow;
     public GameObject backArrow;
 
@@ -28,7 +28,7 @@ public class MissionSelectScriptManager : MonoBehaviour {
         // Mission 1 is shown as unlocked at start.
         lockStatus.gameObject.SetActive(false);
 
-        temp = 1;
+        currentMission = 1;
         // The inspector references are replaced by tagged objects. If a tag has no object,
         // FindGameObjectWithTag returns null and SetActive in Update throws.
         forwardArrow = GameObject.FindGameObjectWithTag("forward arrow");
@@ -41,26 +41,26 @@ public class MissionSelectScriptManager : MonoBehaviour {
     // Update is called once per frame
     void Update() {
 
-        // The text is refreshed every frame, so it follows temp and the cash change after an
+        // The text is refreshed every frame, so it follows currentMission and the cash change after an
         // unlock.
-        MissionObjective.text = PlayerPrefs.GetString("Mission" + temp + "Objective");
-        Reward.text =""+ PlayerPrefs.GetInt("Mission" + temp + "Reward");
+        MissionObjective.text = PlayerPrefs.GetString("Mission" + currentMission + "Objective");
+        Reward.text =""+ PlayerPrefs.GetInt("Mission" + currentMission + "Reward");
 
         CurrentCash.text = "" + PlayerPrefs.GetInt("CurrentCash");
 
-        if (temp == 1) {
+        if (currentMission == 1) {
             backArrow.SetActive(false);
         }
-        if (temp > 1)
+        if (currentMission > 1)
         {
             backArrow.SetActive(true);
         }
-        // The arrows keep temp within 1 to 12.
-        if (temp == 12)
+        // The arrows keep currentMission within 1 to 12.
+        if (currentMission == 12)
         {
             forwardArrow.SetActive(false);
         }
-        if (temp < 12)
+        if (currentMission < 12)
         {
             forwardArrow.SetActive(true);
         }
@@ -72,8 +72,8 @@ public class MissionSelectScriptManager : MonoBehaviour {
 
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 
-        temp += 1;
-        if (PlayerPrefs.GetInt("mission" + temp + "Locked") == 1) {
+        currentMission += 1;
+        if (PlayerPrefs.GetInt("mission" + currentMission + "Locked") == 1) {
             lockStatus.gameObject.SetActive(true);
             nextLockedButton.text = "UNLOCK";
         } else {
@@ -87,8 +87,8 @@ public class MissionSelectScriptManager : MonoBehaviour {
 
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 
-        temp -= 1;
-        if (PlayerPrefs.GetInt("mission" + temp + "Locked") == 1) {
+        currentMission -= 1;
+        if (PlayerPrefs.GetInt("mission" + currentMission + "Locked") == 1) {
             lockStatus.gameObject.SetActive(true);
             nextLockedButton.text = "UNLOCK";
         } else {
@@ -104,13 +104,13 @@ public class MissionSelectScriptManager : MonoBehaviour {
 
         // A locked mission can be bought for bucksToUnlockMission; cash equal to the price is
         // enough.
-        if (PlayerPrefs.GetInt("mission" + temp + "Locked") == 1)
+        if (PlayerPrefs.GetInt("mission" + currentMission + "Locked") == 1)
         {
             //this gets currentCash of player
             if (PlayerPrefs.GetInt("CurrentCash") >= PlayerPrefs.GetInt("bucksToUnlockMission"))
             {
                 //for unlocking mission
-                PlayerPrefs.SetInt("mission" + temp + "Locked", 0);
+                PlayerPrefs.SetInt("mission" + currentMission + "Locked", 0);
                 // The lock flag is cleared and saved before the bucks are removed.
                 PlayerPrefs.Save();
 
@@ -134,13 +134,13 @@ public class MissionSelectScriptManager : MonoBehaviour {
         
             // MissionWonScriptManager later adds EarnedCash to CurrentCash, and it advances from
             // MissionSelected.
-            PlayerPrefs.SetInt("EarnedCash", PlayerPrefs.GetInt("Mission" + temp + "Reward"));
+            PlayerPrefs.SetInt("EarnedCash", PlayerPrefs.GetInt("Mission" + currentMission + "Reward"));
 
             // The integer value of "Level{n}Time" is copied into MissionTime for the mission
             // scene.
-            PlayerPrefs.SetInt("MissionTime", PlayerPrefs.GetInt("Level" + temp + "Time"));
+            PlayerPrefs.SetInt("MissionTime", PlayerPrefs.GetInt("Level" + currentMission + "Time"));
 
-            PlayerPrefs.SetInt("MissionSelected", temp);
+            PlayerPrefs.SetInt("MissionSelected", currentMission);
             PlayerPrefs.Save();
 
             Application.LoadLevel(2);

@@ -15,7 +15,7 @@ public class MissionWonScriptManager : MonoBehaviour {
     private int playerCash;
     //call this variable to increment in next mission
     private int nextMission;
-    private float getTime;
+    private float totalTimeSpent;
     public Text timeSpent;
 
     public Text nextMissionObj;
@@ -49,8 +49,8 @@ public class MissionWonScriptManager : MonoBehaviour {
         PlayerPrefs.Save();
 
 
-        getTime = PlayerPrefs.GetFloat("TotalTimeSpent");
-        timeSpent.text = "" + ((int)Mathf.RoundToInt(getTime));
+        totalTimeSpent = PlayerPrefs.GetFloat("TotalTimeSpent");
+        timeSpent.text = "" + ((int)Mathf.RoundToInt(totalTimeSpent));
 
         // This reads back the advanced index, so the objective and reward shown belong to the next
         // mission (or to mission 12 again).

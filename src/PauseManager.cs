@@ -10,15 +10,15 @@ public class PauseManager : MonoBehaviour {
    
 
     /// <summary>
-    /// i is 1 while the main camera is active and 2 while the top camera is active. Start assumes
+    /// activeCamera is 1 while the main camera is active and 2 while the top camera is active. Start assumes
     /// the main camera begins active.
     /// </summary>
-    private int i;
+    private int activeCamera;
 
     // Use this for initialization
     void Start() {
 
-        i = 1;
+        activeCamera = 1;
 
     }
 
@@ -69,12 +69,12 @@ public class PauseManager : MonoBehaviour {
     /// </summary>
     public void cameraClicked() {
 
-        if (i == 1) {
-            i = 2;
+        if (activeCamera == 1) {
+            activeCamera = 2;
             topCamera.gameObject.SetActive(true);
             mainCamera.gameObject.SetActive(false);
         } else {
-            i = 1;
+            activeCamera = 1;
             topCamera.gameObject.SetActive(false);
             mainCamera.gameObject.SetActive(true);
         }

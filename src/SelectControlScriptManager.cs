@@ -18,12 +18,12 @@ public class SelectControlScriptManager : MonoBehaviour
 	/// 1 means Touch and 2 means Accelerometer. Update hides the back arrow at 1 and the forward
 	/// arrow at 2, which keeps Next and Previous within 1..2.
 	/// </summary>
-	private int temp;
+	private int currentControls;
 	
 	
 	void Start () 
 	{
-		temp = 1;
+		currentControls = 1;
 		currentCash.text = string.Empty + PlayerPrefs.GetInt ( "CurrentCash" );
 		GameObject.Find ("AdsInAppManager").GetComponent<AdsInappManager> ( ).showInterstitialAd ( );
 	}
@@ -33,27 +33,27 @@ public class SelectControlScriptManager : MonoBehaviour
 	{
 		
 		// These checks run every frame, so the arrows and labels always follow the current value
-		// of temp.
-		if ( temp == 1 )
+		// of currentControls.
+		if ( currentControls == 1 )
 		{
 			controlsImage.sprite = sprite1;
 			controlText.text = "Touch";
 			backarrow.SetActive( false );
 		}
 		
-		if ( temp > 1 )
+		if ( currentControls > 1 )
 		{
 			backarrow.SetActive( true );
 		}
 
-		if ( temp == 2 )
+		if ( currentControls == 2 )
 		{
 			controlsImage.sprite = sprite2;
 			controlText.text = "Accelerometer";
 			forwardarrow.SetActive( false );
 		}
 		
-		if ( temp < 2 )
+		if ( currentControls < 2 )
 		{
 			forwardarrow.SetActive( true );
 		}
@@ -62,13 +62,13 @@ public class SelectControlScriptManager : MonoBehaviour
 	public void Next()
 	{
 		GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
-		temp++;	
+		currentControls++;	
 	}
 	
 	public void Previous()
 	{
 		GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
-		temp--;	
+		currentControls--;	
 	}
 
 	public void ButtonPressed( )
@@ -76,7 +76,7 @@ public class SelectControlScriptManager : MonoBehaviour
 		GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 		// This stores the chosen scheme as 1 or 2, so later scenes can read "ControlsSelected" to
 		// pick the input mode.
-		PlayerPrefs.SetInt ( "ControlsSelected", temp );
+		PlayerPrefs.SetInt ( "ControlsSelected", currentControls );
 		PlayerPrefs.Save();
 		Application.LoadLevel(4);
 	}

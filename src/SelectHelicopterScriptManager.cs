@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Helicopters are numbered 1 and 2. temp is the one shown and builds the "Helicopter{n}..." and
+/// Helicopters are numbered 1 and 2. currentHelicopter is the one shown and builds the "Helicopter{n}..." and
 /// "heli{n}locked" keys.
 /// </summary>
 public class SelectHelicopterScriptManager : MonoBehaviour {
@@ -14,7 +14,7 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
     public Sprite sprite2;
     public Image controlsImage;
 
-    private int temp;
+    private int currentHelicopter;
 
     public GameObject forwardarrow;
     public GameObject backarrow;
@@ -26,7 +26,7 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        temp = 1;
+        currentHelicopter = 1;
 
         CurrentCash.text = "" + PlayerPrefs.GetInt("CurrentCash");
 
@@ -37,43 +37,43 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
     // Update is called once per frame
     void Update() {
 
-        // Stats are re-read every frame, so the sliders follow temp without an explicit refresh.
-        speedSlider.value = PlayerPrefs.GetFloat("Helicopter" + temp + "Speed");
-        controlSlider.value = PlayerPrefs.GetFloat("Helicopter" + temp + "Controls");
-        engineSlider.value = PlayerPrefs.GetFloat("Helicopter" + temp + "Engine");
+        // Stats are re-read every frame, so the sliders follow currentHelicopter without an explicit refresh.
+        speedSlider.value = PlayerPrefs.GetFloat("Helicopter" + currentHelicopter + "Speed");
+        controlSlider.value = PlayerPrefs.GetFloat("Helicopter" + currentHelicopter + "Controls");
+        engineSlider.value = PlayerPrefs.GetFloat("Helicopter" + currentHelicopter + "Engine");
 
         // The back arrow is hidden at 1 and the forward arrow at 2, which keeps Next and Previous
         // within 1 to 2.
-        if (temp == 1) {
+        if (currentHelicopter == 1) {
             controlsImage.sprite = sprite1;
             backarrow.SetActive(false);
         }
-        if (temp > 1)
+        if (currentHelicopter > 1)
         {
             backarrow.SetActive(true);
         }
-        if (temp == 2) {
+        if (currentHelicopter == 2) {
             controlsImage.sprite = sprite2;
 
             forwardarrow.SetActive(false);
         }
 
-        if (temp < 2)
+        if (currentHelicopter < 2)
         {
             forwardarrow.SetActive(true);
         }
 
-        HeliName.text = PlayerPrefs.GetString("Helicopter" + temp + "Name");
+        HeliName.text = PlayerPrefs.GetString("Helicopter" + currentHelicopter + "Name");
     }
 
 
     public void Next() {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 
-        temp += 1;
+        currentHelicopter += 1;
         // The lock labels change only on Next and Previous. Until the first arrow press, they keep
         // their scene values for helicopter 1.
-        if (PlayerPrefs.GetInt("heli" + temp + "locked") == 1) {
+        if (PlayerPrefs.GetInt("heli" + currentHelicopter + "locked") == 1) {
             availibility.text = "LOCKED";
             nextLockIndicator.text = "UNLOCK";
         } else {
@@ -85,8 +85,8 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
     public void Previous() {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 
-        temp -= 1;
-        if (PlayerPrefs.GetInt("heli" + temp + "locked") == 1) {
+        currentHelicopter -= 1;
+        if (PlayerPrefs.GetInt("heli" + currentHelicopter + "locked") == 1) {
             availibility.text = "LOCKED";
             nextLockIndicator.text = "UNLOCK";
         } else {
@@ -100,13 +100,13 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
         // A locked helicopter is bought for bucksToUnlockHeli when CurrentCash covers it; for
         // example, 500 cash against a price of 500 is enough. The lock flag is cleared before the
         // bucks are removed.
-        if (PlayerPrefs.GetInt("heli" + temp + "locked") == 1) {
+        if (PlayerPrefs.GetInt("heli" + currentHelicopter + "locked") == 1) {
 
             //this gets currentCash of player
             if (PlayerPrefs.GetInt("CurrentCash") >= PlayerPrefs.GetInt("bucksToUnlockHeli"))
             {
                 //For unlocking heli level
-                PlayerPrefs.SetInt("heli" + temp + "locked", 0);
+                PlayerPrefs.SetInt("heli" + currentHelicopter + "locked", 0);
                 PlayerPrefs.Save();
 
                 //global object to remove bucks
@@ -133,7 +133,7 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
             GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 
             // SelectedHelicopter holds 1 or 2 for the next scene.
-            PlayerPrefs.SetInt("SelectedHelicopter", temp);
+            PlayerPrefs.SetInt("SelectedHelicopter", currentHelicopter);
             PlayerPrefs.Save();
 
             Application.LoadLevel(3);
