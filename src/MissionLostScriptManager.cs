@@ -18,7 +18,7 @@ public class MissionLostScriptManager : MonoBehaviour {
         timeSpent = PlayerPrefs.GetFloat("TotalTimeSpent");
         // Time is rounded to whole units for display. Mathf.RoundToInt rounds halves to even, so
         // 42.5 shows 42 and 43.5 shows 44.
-        displayTime.text = "" + ((int)Mathf.RoundToInt(timeSpent));
+        displayTime.text = "" + Mathf.RoundToInt(timeSpent);
 
         GameObject.Find("CrossPromotion").GetComponent<CrossPromotion>().showCPInterstatial();
 

@@ -124,8 +124,8 @@ public class MissionSelectScriptManager : MonoBehaviour {
             else
             {
                 GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
-                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Level Locked".ToString();
-                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "Sorry! Mission is Locked... Please Complete previous missions to unlock this one.".ToString();
+                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Level Locked";
+                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "Sorry! Mission is Locked... Please Complete previous missions to unlock this one.";
             }
 
         }

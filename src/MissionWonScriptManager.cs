@@ -50,7 +50,7 @@ public class MissionWonScriptManager : MonoBehaviour {
 
 
         totalTimeSpent = PlayerPrefs.GetFloat("TotalTimeSpent");
-        timeSpent.text = "" + ((int)Mathf.RoundToInt(totalTimeSpent));
+        timeSpent.text = "" + Mathf.RoundToInt(totalTimeSpent);
 
         // This reads back the advanced index, so the objective and reward shown belong to the next
         // mission (or to mission 12 again).

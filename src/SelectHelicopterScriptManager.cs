@@ -121,8 +121,8 @@ public class SelectHelicopterScriptManager : MonoBehaviour {
             else
             {
                 GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
-                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Not Enough Bucks".ToString();
-                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "Sorry! You have not enough bucks to unlock this item!".ToString();
+                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Not Enough Bucks";
+                GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "Sorry! You have not enough bucks to unlock this item!";
             }
 
         }
