@@ -9,12 +9,12 @@ using Xunit;
 [assembly: CollectionBehavior( DisableTestParallelization = true )]
 
 // Each test starts the example's engine part from a save of its own and types its buttons.
-public class JobTests : IDisposable
+public class ScriptTests : IDisposable
 {
 	readonly string save = Path.Combine( Path.GetTempPath(), Guid.NewGuid() + ".txt" );
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Environment.SetEnvironmentVariable( "PLAYERPREFS_FILE", save );
 		Console.SetOut( output );
